@@ -5,8 +5,6 @@ using System.Windows.Threading;
 
 namespace SPICE3LogViewer
 {
-    using System.Windows;
-
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>
