@@ -19,7 +19,6 @@ namespace SPICE3LogViewer
             // A present attribute with a null value shows as empty text; only a missing attribute
             // shows "Unknown".
             Copyright = entry.GetCustomAttribute(typeof(AssemblyCopyrightAttribute)) is AssemblyCopyrightAttribute copyrightAttribute ? copyrightAttribute.Copyright ?? "" : "Unknown";
-            var company = (entry.GetCustomAttribute(typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute)?.Company ?? "Unknown";
 
             DllName = entry.GetName().Name;
             DllVersion = entry.GetName().Version.ToString();
