@@ -20,22 +20,22 @@ public partial class IdDialog : MetroWindow
     private List<CheckBox> _checkBoxes = new ();
     private DateTime _min;
     private DateTime _max;
-    public IdDialog(List<(int, DateTime, int, bool)> lists, DateTime? startTime, DateTime? endTime)
+    public IdDialog(List<(int Id, DateTime Date, int Size, bool Deleted)> entries, DateTime? startTime, DateTime? endTime)
     {
         InitializeComponent();
 
         // Runs one past the end to add the "all" row, whose date is null and whose size column
         // shows "all".
-        for (int i = 0; i <= lists.Count; i++)
+        for (int i = 0; i <= entries.Count; i++)
         {
-            var (id, date, size, deleted) = (i < lists.Count)
-                ? (lists[i].Item1.ToString(), (DateTime?)lists[i].Item2, lists[i].Item3.ToString(), lists[i].Item4.ToString())
+            var (id, date, size, deleted) = (i < entries.Count)
+                ? (entries[i].Id.ToString(), (DateTime?)entries[i].Date, entries[i].Size.ToString(), entries[i].Deleted.ToString())
                 : ("", default(DateTime?), "all", "");
             grdMain.RowDefinitions.Add(new () { Height = GridLength.Auto });
             var cbRow = new CheckBox()
             {
                 Tag = date,
-                IsChecked = i < lists.Count && date >= startTime && date <= endTime
+                IsChecked = i < entries.Count && date >= startTime && date <= endTime
             };
             cbRow.Click += CheckboxClick;
             Grid.SetColumn(cbRow, 0);
@@ -45,42 +45,42 @@ public partial class IdDialog : MetroWindow
             grdMain.Children.Add(cbRow);
             _checkBoxes.Add(cbRow);
 
-            var label1 = new Label()
+            var sizeLabel = new Label()
             {
                 Content = size,
             };
-            Grid.SetColumn(label1, 1);
-            Grid.SetRow(label1, i + 1 + 1);
-            grdMain.Children.Add(label1);
+            Grid.SetColumn(sizeLabel, 1);
+            Grid.SetRow(sizeLabel, i + 1 + 1);
+            grdMain.Children.Add(sizeLabel);
 
-            var label2 = new Label()
+            var dateLabel = new Label()
             {
                 Content = date,
             };
-            Grid.SetColumn(label2, 2);
-            Grid.SetRow(label2, i + 1 + 1);
-            grdMain.Children.Add(label2);
+            Grid.SetColumn(dateLabel, 2);
+            Grid.SetRow(dateLabel, i + 1 + 1);
+            grdMain.Children.Add(dateLabel);
 
-            var label3 = new Label()
+            var idLabel = new Label()
             {
                 Content = id,
             };
-            Grid.SetColumn(label3, 3);
-            Grid.SetRow(label3, i + 1 + 1);
-            grdMain.Children.Add(label3);
+            Grid.SetColumn(idLabel, 3);
+            Grid.SetRow(idLabel, i + 1 + 1);
+            grdMain.Children.Add(idLabel);
 
-            var label4 = new Label()
+            var deletedLabel = new Label()
             {
                 Content = deleted,
             };
-            Grid.SetColumn(label4, 4);
-            Grid.SetRow(label4, i + 1 + 1);
-            grdMain.Children.Add(label4);
+            Grid.SetColumn(deletedLabel, 4);
+            Grid.SetRow(deletedLabel, i + 1 + 1);
+            grdMain.Children.Add(deletedLabel);
         }
         // Assumes the list is non-empty and ordered by time, so the first and last entries give
         // the full range.
-        _min = lists[0].Item2;
-        _max = lists[lists.Count - 1].Item2;
+        _min = entries[0].Date;
+        _max = entries[entries.Count - 1].Date;
     }
 
     private void CheckboxClick(object sender, RoutedEventArgs e)
