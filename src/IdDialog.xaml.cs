@@ -29,7 +29,7 @@ public partial class IdDialog : MetroWindow
         for (int i = 0; i <= entries.Count; i++)
         {
             var (id, date, size, deleted) = (i < entries.Count)
-                ? (entries[i].Id.ToString(), (DateTime?)entries[i].Date, entries[i].Size.ToString(), entries[i].Deleted.ToString())
+                ? (entries[i].Id.ToString(), entries[i].Date, entries[i].Size.ToString(), entries[i].Deleted.ToString())
                 : ("", default(DateTime?), "all", "");
             grdMain.RowDefinitions.Add(new () { Height = GridLength.Auto });
             var cbRow = new CheckBox()
@@ -41,7 +41,7 @@ public partial class IdDialog : MetroWindow
             Grid.SetColumn(cbRow, 0);
             // Rows start at 2 because rows 0 and 1 are fixed in the XAML, with row 0 holding the
             // OK button.
-            Grid.SetRow(cbRow, i + 1 + 1);
+            Grid.SetRow(cbRow, i + 2);
             grdMain.Children.Add(cbRow);
             _checkBoxes.Add(cbRow);
 
@@ -50,7 +50,7 @@ public partial class IdDialog : MetroWindow
                 Content = size,
             };
             Grid.SetColumn(sizeLabel, 1);
-            Grid.SetRow(sizeLabel, i + 1 + 1);
+            Grid.SetRow(sizeLabel, i + 2);
             grdMain.Children.Add(sizeLabel);
 
             var dateLabel = new Label()
@@ -58,7 +58,7 @@ public partial class IdDialog : MetroWindow
                 Content = date,
             };
             Grid.SetColumn(dateLabel, 2);
-            Grid.SetRow(dateLabel, i + 1 + 1);
+            Grid.SetRow(dateLabel, i + 2);
             grdMain.Children.Add(dateLabel);
 
             var idLabel = new Label()
@@ -66,7 +66,7 @@ public partial class IdDialog : MetroWindow
                 Content = id,
             };
             Grid.SetColumn(idLabel, 3);
-            Grid.SetRow(idLabel, i + 1 + 1);
+            Grid.SetRow(idLabel, i + 2);
             grdMain.Children.Add(idLabel);
 
             var deletedLabel = new Label()
@@ -74,7 +74,7 @@ public partial class IdDialog : MetroWindow
                 Content = deleted,
             };
             Grid.SetColumn(deletedLabel, 4);
-            Grid.SetRow(deletedLabel, i + 1 + 1);
+            Grid.SetRow(deletedLabel, i + 2);
             grdMain.Children.Add(deletedLabel);
         }
         // Assumes the list is non-empty and ordered by time, so the first and last entries give
